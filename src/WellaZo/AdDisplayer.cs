@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace WellaZo
+{
+    public class AdDisplayer : MonoBehaviour
+    {
+       
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.Purchasing;
+
+namespace WellaZo
+{
+    public class InAppPurchaser : MonoBehaviour
+    {
+        [Header("Name of Remove Ads products")]
+        public string removeAds = "Remove_Ads";
+       
+    }
+}
