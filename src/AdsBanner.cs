@@ -9,6 +9,8 @@ public class AdsBanner : MonoBehaviour {
         #if UNITY_ANDROID
             string appId = "YOUR_ADMOB_APP_ID";
         #endif 
+        MobileAds.Initialize(appId);
+        RequestBanner();
 
     }
 
@@ -17,11 +19,13 @@ public class AdsBanner : MonoBehaviour {
         #if UNITY_ANDROID
                     string adUnitId = "YOUR_ADMOB_BANNER_UNIT_ID";
         #endif
+        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+        bannerView.LoadAd(new AdRequest.Builder().Build());
 
     }
     public void ShowBanner()
     {
-       
+        bannerView.Show();
     }
 
 

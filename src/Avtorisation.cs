@@ -11,7 +11,7 @@ public class Avtorisation : MonoBehaviour
     public InputField password;
     public int id;
     public Text text_error;
-    string url = "http://203.0.113.10/v1/";
+    public string url = "http://203.0.113.10/v1/";
 
     public void BtnAutorisation()
     {

@@ -11,7 +11,7 @@ public class LiderBoard : MonoBehaviour
     public GameObject liderboard;
     public GameObject btn_liderboard;
     string nameSelf;
-    string url = "http://203.0.113.10/v1/";
+    public string url = "http://203.0.113.10/v1/";
     public void BtnLiderBoard()
     {
         int enter = PlayerPrefs.GetInt("enter");

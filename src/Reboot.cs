@@ -11,7 +11,7 @@ public class Reboot : MonoBehaviour
     public InputField cod;
     public Text error_text;
     public string cod_server;
-    private string url = "http://203.0.113.10/v1/";
+    public string url = "http://203.0.113.10/v1/";
 
     public void BtnReboot()
     {

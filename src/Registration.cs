@@ -10,7 +10,7 @@ public class Registration : MonoBehaviour
     public InputField password;
     public int id;
     public Text text_error;
-    string url = "http://203.0.113.10/v1/";
+    public string url = "http://203.0.113.10/v1/";
 
     public void BtnRegistration()
     {

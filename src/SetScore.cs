@@ -4,7 +4,7 @@ using UnityEngine;
 public class SetScore : MonoBehaviour
 {
     public static SetScore Instance;
-    string url = "http://203.0.113.10/v1/";
+    public string url = "http://203.0.113.10/v1/";
     public void Awake()
     {
         Instance = this;

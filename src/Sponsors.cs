@@ -12,7 +12,7 @@ public class Sponsors : MonoBehaviour
 
 
 
-    string url = "http://203.0.113.10/v1/";
+    public string url = "http://203.0.113.10/v1/";
 
     // Start is called before the first frame update
     void Start()
