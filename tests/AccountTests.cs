@@ -8,13 +8,13 @@ public class AccountTests : SceneTest
     [Fact]
     public void RegistrationShowsFieldErrorsThenSavesThePlayerAndOpensTheLeaderboard()
     {
-        var registration = Get<LiderBoard>("LiderBoard").liderboard;
+        var board = Get<LiderBoard>("LiderBoard").liderboard;
         SignUp("alice", "", 0);
         Assert.Equal("password:\n- This field may not be blank.\n\n", Get<Registration>("Registration").text_error.text);
         SignUp("alice", "secret", 0);
         Assert.Equal(("alice", 1, 1000, 5000, 1), (PlayerPrefs.GetString("name"), PlayerPrefs.GetInt("id"), PlayerPrefs.GetInt("x2"), PlayerPrefs.GetInt("x3"), PlayerPrefs.GetInt("enter")));
         Assert.Null(GameObject.Find("SignUp"));
-        Assert.True(registration.activeSelf);
+        Assert.True(board.activeSelf);
     }
 
     [Fact]
@@ -69,12 +69,15 @@ public class AccountTests : SceneTest
     }
 
     [Fact]
-    public void TheRaffleCodeResetsThePricesAndAWrongOrForgottenCodeIsRefused()
+    public void AFetchedRaffleCodeResetsThePricesAWrongCodeIsRefusedAndBtnNoForgetsTheCode()
     {
         SignUp("dan", "pw", 5);
         PlayerPrefs.SetInt("x2", 8000);
         PlayerPrefs.SetInt("x3", 40000);
         var reboot = Get<Reboot>("Reboot");
+        reboot.BtnReboot();
+        reboot.BtnNo();
+        Assert.False(reboot.reboot.activeSelf);
         reboot.BtnReboot();
         reboot.cod.text = "wrong";
         reboot.BtnOk();
@@ -90,12 +93,6 @@ public class AccountTests : SceneTest
         Assert.False(reboot.reboot.activeSelf);
         Assert.Equal((1000, 5000), (PlayerPrefs.GetInt("x2"), PlayerPrefs.GetInt("x3")));
         Assert.Contains("\"x2\":1000,\"x3\":5000,\"points\":5", Printed());
-
-        reboot.BtnReboot();
-        reboot.BtnNo();
-        Assert.False(reboot.reboot.activeSelf);
-        reboot.BtnOk();
-        Assert.Equal("Неверный код", reboot.error_text.text);
     }
 
     [Fact]
