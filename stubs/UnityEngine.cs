@@ -122,10 +122,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        internal virtual void CopyTo(GameObject g)
+        internal void CopyTo(GameObject g)
         {
             var c = (Component)MemberwiseClone();
             c.gameObject = g;
+            if (c is MonoBehaviour b)
+                b.awoken = b.started = false;
             g.components.Add(c);
         }
     }
@@ -138,13 +140,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-
-        internal override void CopyTo(GameObject g)
-        {
-            base.CopyTo(g);
-            var c = (MonoBehaviour)g.components[g.components.Count - 1];
-            c.awoken = c.started = false;
-        }
 
         public void StartCoroutine(IEnumerator routine) => Host.Resume(this, routine);
 
