@@ -56,7 +56,7 @@ public class Reboot : MonoBehaviour
             Hashtable jsonData = (Hashtable)JSON.JsonDecode(request.response.Text, ref success);
             if (success)
             {
-                cod_server += (string)jsonData["url_organizer"];
+                cod_server = (string)jsonData["url_organizer"];
             }
         });
     }

@@ -69,7 +69,7 @@ public class AccountTests : SceneTest
     }
 
     [Fact]
-    public void AFetchedRaffleCodeResetsThePricesAWrongCodeIsRefusedAndBtnNoForgetsTheCode()
+    public void AFetchedRaffleCodeResetsThePricesAgainAWrongCodeIsRefusedAndBtnNoForgetsTheCode()
     {
         SignUp("dan", "pw", 5);
         PlayerPrefs.SetInt("x2", 8000);
@@ -93,6 +93,11 @@ public class AccountTests : SceneTest
         Assert.False(reboot.reboot.activeSelf);
         Assert.Equal((1000, 5000), (PlayerPrefs.GetInt("x2"), PlayerPrefs.GetInt("x3")));
         Assert.Contains("\"x2\":1000,\"x3\":5000,\"points\":5", Printed());
+
+        PlayerPrefs.SetInt("x2", 8000);
+        reboot.BtnReboot();
+        reboot.BtnOk();
+        Assert.Equal(1000, PlayerPrefs.GetInt("x2"));
     }
 
     [Fact]
