@@ -16,11 +16,11 @@ public class Avtorisation : MonoBehaviour
     public void BtnAutorisation()
     {
         text_error.text = string.Empty;
-        StartCoroutine(Pohuy());
+        StartCoroutine(SendAuthorization());
     }
 
 
-    IEnumerator Pohuy()
+    IEnumerator SendAuthorization()
     {
         var param = new Hashtable();
         param["password"] = password.text;
@@ -36,7 +36,6 @@ public class Avtorisation : MonoBehaviour
             {
                 Debug.LogWarning("Could not parse JSON response!"); return;
             }
-            JSONObject data = new JSONObject(request.response.Text);
 
             if (responseObject.ContainsKey("error")) // если есть в Hashtable errorr , если нет все верно
             {

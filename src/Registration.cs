@@ -15,11 +15,11 @@ public class Registration : MonoBehaviour
     public void BtnRegistration()
     {
         text_error.text = string.Empty;
-        StartCoroutine(Pohuy());
+        StartCoroutine(SendRegistration());
     }
 
 
-    IEnumerator Pohuy()
+    IEnumerator SendRegistration()
     {
         var param = new Hashtable();
         param["password"] = password.text;
@@ -34,7 +34,6 @@ public class Registration : MonoBehaviour
             {
                 Debug.LogWarning("Could not parse JSON response!"); return;
             }
-            JSONObject data = new JSONObject(request.response.Text);
 
             if (responseObject.ContainsKey("error")) // если есть в Hashtable errorr , если нет все верно
             {

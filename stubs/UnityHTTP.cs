@@ -1,4 +1,4 @@
-// Stand-in for the HTTP library that the scripts call (UnityHTTP.Request, JSON, JSONObject): real HTTP through
+// Stand-in for the HTTP library that the scripts call (UnityHTTP.Request, JSON): real HTTP through
 // HttpClient, one request at a time; JSON decoding hands on to System.Text.Json.
 using System;
 using System.Collections;
@@ -85,16 +85,5 @@ public static class JSON
             default:
                 return null;
         }
-    }
-}
-
-public class JSONObject
-{
-    public readonly object value;
-
-    public JSONObject(string json)
-    {
-        bool success = false;
-        value = JSON.JsonDecode(json, ref success);
     }
 }
