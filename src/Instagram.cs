@@ -66,7 +66,7 @@ public class Instagram : MonoBehaviour
 
     public void GoInstagram()
     {
-        string w = "https://www.instagram.com/" + niknaime.text + "/";
+        string profileUrl = "https://www.instagram.com/" + niknaime.text + "/";
         bar.fillAmount = 0;
         if (full)
         {
@@ -74,7 +74,7 @@ public class Instagram : MonoBehaviour
             current_sec = 0;
             PlayerPrefs.SetString(PlayerPrefsKey,DateTime.Now.ToString());
             full = false;
-            Application.OpenURL(w);
+            Application.OpenURL(profileUrl);
         }
     }
 

@@ -38,7 +38,6 @@ public class LiderBoard : MonoBehaviour
             number_player[i].text = string.Empty;
             numbers_levels[i].text = string.Empty;
         }
-        int id = PlayerPrefs.GetInt("id");
         UnityHTTP.Request httpRequest = new UnityHTTP.Request("get", url + "result_table");
         httpRequest.Send((request) =>
         {
@@ -50,13 +49,13 @@ public class LiderBoard : MonoBehaviour
                 Debug.Log(request.response.Text); return;
             }
             ArrayList result_table = (ArrayList)responseObject["result_table"];
-            int f = 0;
+            int row = 0;
             foreach (var r in result_table)
             {
                 Hashtable value = (Hashtable)r;
-                number_player[f].text += value["username"];
-                numbers_levels[f].text += value["points"];
-                f++;
+                number_player[row].text += value["username"];
+                numbers_levels[row].text += value["points"];
+                row++;
 
             }
             liderboard.SetActive(true);
