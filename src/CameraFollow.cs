@@ -13,14 +13,10 @@ public class CameraFollow : MonoBehaviour
 
     void Update()
     {
-        float deltaY;
-		if (true)
-		{
-			deltaY = target.transform.position.y - transform.position.y;
-			if (deltaY > initialDeltaY + 0.5f)
-				transform.position = transform.position + new Vector3(0, 0.02f, 0);
-		}
-		
+        float deltaY = target.transform.position.y - transform.position.y;
+        if (deltaY > initialDeltaY + 0.5f)
+            transform.position = transform.position + new Vector3(0, 0.02f, 0);
+
         if(Input.GetKey(KeyCode.Alpha1))
         {
             PlayerPrefs.DeleteAll();
